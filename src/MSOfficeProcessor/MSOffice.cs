@@ -88,12 +88,12 @@ namespace MSOfficeProcessor
             finally
             {
                 // Release connections to close file
-                if (m_oDocument != null)
+                if (m_oDocument != null && Marshal.IsComObject(m_oDocument))
                     Marshal.ReleaseComObject(m_oDocument);
 
                 // SummaryProperties is a separate COM reference and needs its own release to free
                 // the file handle.
-                if (m_oSummProps != null)
+                if (m_oSummProps != null && Marshal.IsComObject(m_oSummProps))
                     Marshal.ReleaseComObject(m_oSummProps);
             }
         }
