@@ -36,8 +36,8 @@ namespace MSOfficeProcessor
                 // The assert stops the UnmanagedCode stack walk at this frame, so DSOFile COM
                 // calls succeed even when callers higher up lack that permission. It lasts until
                 // this method returns.
-                SecurityPermission x = new SecurityPermission(SecurityPermissionFlag.UnmanagedCode);
-                x.Assert();
+                SecurityPermission m_oPermission = new SecurityPermission(SecurityPermissionFlag.UnmanagedCode);
+                m_oPermission.Assert();
 
                 m_oDocument = new OleDocumentPropertiesClass();
                 // The true argument opens the file read-only, so reading properties never modifies
