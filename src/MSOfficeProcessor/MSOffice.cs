@@ -28,9 +28,7 @@ namespace MSOfficeProcessor
         {
             OleDocumentPropertiesClass m_oDocument = null;
             SummaryProperties m_oSummProps = null;
-            String m_sFileName = null;
 
-            m_sFileName = p_FilePath;
             try
             {
                 // The assert stops the UnmanagedCode stack walk at this frame, so DSOFile COM
@@ -42,7 +40,7 @@ namespace MSOfficeProcessor
                 m_oDocument = new OleDocumentPropertiesClass();
                 // The true argument opens the file read-only, so reading properties never modifies
                 // the source document.
-                m_oDocument.Open(m_sFileName, true, dsoFileOpenOptions.dsoOptionUseMBCStringsForNewSets);
+                m_oDocument.Open(p_FilePath, true, dsoFileOpenOptions.dsoOptionUseMBCStringsForNewSets);
                 m_oSummProps = m_oDocument.SummaryProperties;
 
                 foreach (string sItem in p_MSOfficeArribList)
